@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// None is the first value and therefore the default.
+/// </summary>
+public enum MouseCodeEnum
+{
+	None,
+	ScrollWheel,
+	X,
+	Y
+	
+};

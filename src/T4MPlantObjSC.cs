@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no fields or methods, so attaching it adds no behaviour.
+/// </summary>
+public class T4MPlantObjSC : MonoBehaviour {
+
+
+}

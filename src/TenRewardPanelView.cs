@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TenRewardPanelView : MonoBehaviour {
+
+	public void VideoBtnClick(){
+		// The panel hides before the ad starts.
+		this.gameObject.SetActive (false);
+		AndroidTool.single.Ad2Func ();
+	
+	}
+}

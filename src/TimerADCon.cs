@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no fields or methods, so attaching it adds no behaviour.
+/// </summary>
+public class TimerADCon : MonoBehaviour {
+
+
+
+}

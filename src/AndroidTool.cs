@@ -16,7 +16,7 @@ public enum AndroidToolEnum
     Timer
     ,Award,
     Itemone,
-
+    VideoClick
 }
 
 

@@ -208,6 +208,11 @@ public class GuiController : MonoBehaviour
         Invoke("AdmobAds", 3);
     }
 
+    void AdmobAds()
+    {
+        AndroidTool.single.Ad2Func();
+    }
+
     //载入开始信息
     IEnumerator TypeTextMSg()
     {
@@ -409,6 +414,7 @@ public class GuiController : MonoBehaviour
             if (btnName == "Next")
             {
                 Time.timeScale = 1;
+                PlayerPrefs.SetInt("SelectLevel", PlayerPrefs.GetInt("SelectLevel") + 1);
                 LevelSelection_Script.loadedLevelName = "GamePlay";
                 loadingPanel.SetActive(true);
             }

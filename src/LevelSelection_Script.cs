@@ -111,7 +111,7 @@ public class LevelSelection_Script : MonoBehaviour {
 			// SelectLevel is zero-based: button "5" stores 4. temp is kept for the video callback,
 			// which reads it later.
 			temp=int.Parse(btnName)-1;
-			if(PlayerPrefs.GetInt("Level"+btnName,1)==1) 
+			if(PlayerPrefs.GetInt("Level"+temp,1)==1) 
 			{
 				PlayerPrefs.SetInt("SelectLevel",temp);
 				loading.SetActive(true);

@@ -37,6 +37,11 @@ namespace UnityEngine
         /// <summary>Empties the world: objects, preferences, time, input, the ad bridge.</summary>
         public static void Reset()
         {
+            foreach (GameObject g in objects)
+            {
+                g.destroyed = true;
+                g.components.ForEach(c => c.destroyed = true);
+            }
             objects.Clear(); doomed.Clear(); timers.Clear(); routines.Clear(); queued.Clear(); touching.Clear(); Log.Clear();
             time = levelTime = realTime = 0; frame = 0;
             Time.timeScale = 1; Time.deltaTime = 0;

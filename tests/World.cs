@@ -53,3 +53,17 @@ public abstract class World
 
     protected static bool Playing(GameObject g, string clip) => g.GetComponent<Animation>().IsPlaying(clip);
 }
+
+public static class Frames
+{
+    /// <summary>Steps frames until the condition holds, at most that many seconds.</summary>
+    public static bool Until(Func<bool> done, float seconds)
+    {
+        for (int i = 0; i < seconds / 0.02f; i++)
+        {
+            if (done()) return true;
+            Host.Step();
+        }
+        return done();
+    }
+}

@@ -120,7 +120,7 @@ namespace UnityEngine
         }
 
         /// <summary>Runs a call from the host app (as UnitySendMessage does) at the next frame.</summary>
-        public static void Later(Action action) => queued.Add(action);
+        internal static void Later(Action action) => queued.Add(action);
 
         static IEnumerable<MonoBehaviour> Live()
         {

@@ -18,7 +18,7 @@ namespace UnityEngine
         public static float realtimeSinceStartup => (float)Host.realTime;
     }
 
-    public enum KeyCode { None, Return, Escape, Space, Mouse0 }
+    public enum KeyCode { Escape, Mouse0 }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
@@ -137,11 +137,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public float volume = 1;
-        public AudioClip clip;
         public bool isPlaying { get; private set; }
         /// <summary>Every clip played, for the host to read back.</summary>
         public readonly List<AudioClip> played = new List<AudioClip>();
-        public void Play() { isPlaying = true; played.Add(clip); }
+        public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
         public void PlayOneShot(AudioClip clip) => played.Add(clip);
     }
@@ -153,11 +152,10 @@ namespace UnityEngine
         public Vector3 angularVelocity { get; set; }
         public Vector3 centerOfMass { get; set; }
         public bool useGravity = true;
-        public float mass = 1;
         public void AddForceAtPosition(Vector3 force, Vector3 position) => this.force += force;
         internal void Move(float dt)
         {
-            velocity += ((useGravity ? Physics.gravity : Vector3.zero) + force / mass) * dt;
+            velocity += ((useGravity ? Physics.gravity : Vector3.zero) + force) * dt;
             force = Vector3.zero;
             transform.position += velocity * dt;
         }
@@ -198,9 +196,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
@@ -229,7 +224,7 @@ namespace UnityEngine
                 if (near <= far && near >= 0 && near <= best)
                 {
                     best = near;
-                    hit = new RaycastHit { collider = b, distance = near, point = ray.origin + ray.direction * near };
+                    hit = new RaycastHit { collider = b };
                 }
             }
             return hit.collider != null;

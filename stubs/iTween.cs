@@ -29,7 +29,7 @@ public class iTween : MonoBehaviour
 
     static void Begin(GameObject target, Hashtable args, bool rotate)
     {
-        foreach (iTween old in target.GetComponentsInChildren<iTween>(true).Where(t => t.gameObject == target && t.rotate == rotate))
+        foreach (iTween old in target.components.OfType<iTween>().Where(t => t.rotate == rotate).ToList())
         {
             old.done = true;
             Destroy(old);

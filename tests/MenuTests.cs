@@ -132,8 +132,7 @@ public class MenuTests : World
     [Fact]
     public void WolfChoiceCyclesWolvesAndOpensThemWithVideos()
     {
-        Load("Menu");
-        Send("MainMenu", "BtnController", "Play");
+        OpenWolfChoice();
         Send("DogSelection", "BtnController", "Next");
         Host.Step();
         Assert.Equal(new[] { "黄狼", "一般", "观看1次视频领取", "观 看" }, new[] { Text("WolfName"), Text("WolfSpeed"), Text("PriceText"), Text("PlayButtonText") });
@@ -156,8 +155,7 @@ public class MenuTests : World
     [Fact]
     public void TheThirdWolfNeedsTwoVideosNotOne()
     {
-        Load("Menu");
-        Send("MainMenu", "BtnController", "Play");
+        OpenWolfChoice();
         Send("DogSelection", "BtnController", "Previous");
         Send("DogSelection", "BtnController", "Play");
         Host.Step();
@@ -172,8 +170,7 @@ public class MenuTests : World
     [Fact]
     public void BuyChecksTheCoins()
     {
-        Load("Menu");
-        Send("MainMenu", "BtnController", "Play");
+        OpenWolfChoice();
         Send("DogSelection", "BtnController", "Next");
         Send("DogSelection", "BtnController", "Buy");
         Assert.NotNull(Find("BuyFailedPopup"));
@@ -190,8 +187,7 @@ public class MenuTests : World
     [Fact]
     public void EscapeOnTheWolfChoiceLoadsMenuAndTheLevelWearsTheChosenWolf()
     {
-        Load("Menu");
-        Send("MainMenu", "BtnController", "Play");
+        OpenWolfChoice();
         Send("DogSelection", "BtnController", "Next");
         Host.KeyUp(KeyCode.Escape);
         Host.Step();
@@ -202,10 +198,15 @@ public class MenuTests : World
         Assert.Equal("wolfTex_01", Find("ActiveObjects").GetComponent<ActiveObjects>().player.GetComponent<Renderer>().material.mainTexture.name);
     }
 
-    void OpenLevelChoice()
+    static void OpenWolfChoice()
     {
         Load("Menu");
         Send("MainMenu", "BtnController", "Play");
+    }
+
+    static void OpenLevelChoice()
+    {
+        OpenWolfChoice();
         Send("DogSelection", "BtnController", "Play");
         Host.Step();
     }

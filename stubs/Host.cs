@@ -122,6 +122,10 @@ namespace UnityEngine
         /// <summary>Runs a call from the host app (as UnitySendMessage does) at the next frame.</summary>
         internal static void Later(Action action) => queued.Add(action);
 
+        /// <summary>The enabled components of that type on active objects.</summary>
+        internal static List<T> Enabled<T>() where T : Behaviour =>
+            objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(c => c.enabled).ToList();
+
         static IEnumerable<MonoBehaviour> Live()
         {
             foreach (GameObject g in objects.ToList())
@@ -281,7 +285,7 @@ namespace UnityEngine
         /// <summary>Trigger and collision messages between enabled BoxColliders of active objects.</summary>
         static void Touch()
         {
-            var boxes = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider>()).Where(b => b.enabled).ToList();
+            var boxes = Enabled<BoxCollider>();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
@@ -318,7 +322,7 @@ namespace UnityEngine
         /// <summary>OnBecameInvisible for a renderer that was in some active camera's view and left it.</summary>
         static void Visibility()
         {
-            var cameras = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Camera>()).Where(c => c.enabled).ToList();
+            var cameras = Enabled<Camera>();
             foreach (GameObject g in objects.ToList().Where(g => g.activeInHierarchy))
                 foreach (Renderer r in g.components.OfType<Renderer>())
                 {

@@ -207,7 +207,7 @@ namespace UnityEngine
         {
             hit = default;
             float best = maxDistance;
-            foreach (BoxCollider b in Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider>()).Where(b => b.enabled))
+            foreach (BoxCollider b in Host.Enabled<BoxCollider>())
             {
                 var (min, max) = b.Box();
                 float near = float.NegativeInfinity, far = float.PositiveInfinity;
@@ -254,8 +254,7 @@ namespace UnityEngine
     /// <summary>A flat terrain at its object's height.</summary>
     public class Terrain : Behaviour
     {
-        public static Terrain activeTerrain =>
-            Host.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Terrain>()).FirstOrDefault(t => t != null);
+        public static Terrain activeTerrain => Host.Enabled<Terrain>().FirstOrDefault();
         public float SampleHeight(Vector3 worldPosition) => transform.position.y;
     }
 

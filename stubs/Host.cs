@@ -25,7 +25,6 @@ namespace UnityEngine
         internal static double time, levelTime, realTime;
         internal static int frame;
         internal static string sceneToLoad;
-        internal static Vector2? click;
 
         /// <summary>Every line the game logged since the last Reset.</summary>
         public static readonly List<string> Log = new List<string>();
@@ -57,7 +56,6 @@ namespace UnityEngine
         {
             Input.mousePosition = new Vector3(x, y, 0);
             Input.keysUp.Add(KeyCode.Mouse0);
-            click = new Vector2(x, y);
         }
         /// <summary>The touches of the next frame.</summary>
         public static void Touches(params Touch[] touches) => Input.touches = touches;

@@ -36,7 +36,7 @@ namespace UnityEngine
         public static int touchCount => touches.Length;
         public static Touch GetTouch(int index) => touches[index];
         public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
-        internal static void Clear() { keysUp.Clear(); touches = new Touch[0]; Host.click = null; }
+        internal static void Clear() { keysUp.Clear(); touches = new Touch[0]; }
     }
 
     public static class PlayerPrefs
@@ -267,8 +267,8 @@ namespace UnityEngine
         /// <summary>True when this frame's click lands in the rect, as mapped by GUI.matrix.</summary>
         public static bool Button(Rect position, string text, GUIStyle style)
         {
-            if (Host.click is not Vector2 c) return false;
-            Vector3 p = matrix.inverse.MultiplyPoint3x4(new Vector3(c.x, Screen.height - c.y, 0));
+            if (!Input.GetKeyUp(KeyCode.Mouse0)) return false;
+            Vector3 c = Input.mousePosition, p = matrix.inverse.MultiplyPoint3x4(new Vector3(c.x, Screen.height - c.y, 0));
             return position.Contains(p);
         }
         public static void DrawTexture(Rect position, Texture image) { }

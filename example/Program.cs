@@ -42,7 +42,7 @@ public static class Program
                     Host.Step();
                     break;
                 case "wait" when word.Length == 2:
-                    for (int i = (int)Math.Round(float.Parse(word[1], CultureInfo.InvariantCulture) / 0.02f); i > 0 && !Host.QuitCalled; i--) Host.Step();
+                    Host.Run(float.Parse(word[1], CultureInfo.InvariantCulture));
                     break;
                 case "show":
                     Show();

@@ -67,9 +67,10 @@ namespace UnityEngine
             else sceneToLoad = name;
         }
 
+        /// <summary>Steps frames for that long, or until the game has quit.</summary>
         public static void Run(float seconds)
         {
-            for (int i = 0, n = (int)Math.Round(seconds / 0.02f); i < n; i++) Step();
+            for (int i = 0, n = (int)Math.Round(seconds / 0.02f); i < n && !QuitCalled; i++) Step();
         }
 
         public static void Step()

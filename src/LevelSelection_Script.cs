@@ -37,7 +37,7 @@ public class LevelSelection_Script : MonoBehaviour {
 			UnLockedButton[i].SetActive(true);
 		}
 		
-		for(int i=1;i<LockedButton.Length;i++)
+		for(int i=1;i<=LockedButton.Length;i++)
 		{
 			// A missing key reads as 1 (unlocked). Key "Level"+i controls LockedButton[i-1], so
 			// only keys seeded to 0 keep their lock overlay.
@@ -142,7 +142,7 @@ public class LevelSelection_Script : MonoBehaviour {
 		int b=temp-1;
 		PlayerPrefs.SetInt("Level"+temp.ToString(),1);
 		// The overlay pass is repeated so buttons unlocked by this video hide their lock.
-		for(int i=1;i<LockedButton.Length;i++)
+		for(int i=1;i<=LockedButton.Length;i++)
 		{
 			if(PlayerPrefs.GetInt("Level"+i.ToString(),1)==1)
 			{

@@ -251,6 +251,7 @@ public class PlayerSelection_Script : MonoBehaviour {
 			mainmenu.SetActive(true);
 			camera1.SetActive(true);
 			MyCamera.SetActive(false);
+			LevelSelection_Script.loadedLevelName="Menu";
 			loading.SetActive(true);
 			break;
 			

@@ -133,6 +133,10 @@ public class MenuTests : World
     public void WolfChoiceCyclesWolvesAndOpensThemWithVideos()
     {
         OpenWolfChoice();
+        Send("DogSelection", "BtnController", "Back");
+        Host.Step();
+        Assert.Equal("Menu", Host.SceneName);
+        Send("MainMenu", "BtnController", "Play");
         Send("DogSelection", "BtnController", "Next");
         Host.Step();
         Assert.Equal(new[] { "黄狼", "一般", "观看1次视频领取", "观 看" }, new[] { Text("WolfName"), Text("WolfSpeed"), Text("PriceText"), Text("PlayButtonText") });
@@ -150,6 +154,9 @@ public class MenuTests : World
         Send("DogSelection", "BtnController", "Play");
         Assert.NotNull(Find("LevelSelection"));
         Assert.Null(Find("DogSelection"));
+        Send("LevelSelection", "BtnController", "1");
+        Host.Step();
+        Assert.Equal("GamePlay", Host.SceneName);
     }
 
     [Fact]
@@ -226,18 +233,18 @@ public class MenuTests : World
     public void ALockedLevelWaitsForItsVideoAndThenStaysOpen()
     {
         OpenLevelChoice();
-        Send("LevelSelection", "BtnController", "3");
+        Send("LevelSelection", "BtnController", "12");
         Assert.NotNull(Find("LevelSelection"));
-        Assert.Equal(0, PlayerPrefs.GetInt("Level2"));
+        Assert.Equal(0, PlayerPrefs.GetInt("Level11"));
         Assert.Equal(1, Asked("GameVideo1(12)"));
         Host.Step();
+        Assert.Equal(11, PlayerPrefs.GetInt("SelectLevel"));
         Host.Step();
         Assert.Equal("GamePlay", Host.SceneName);
-        Assert.Equal(2, PlayerPrefs.GetInt("SelectLevel"));
 
         OpenLevelChoice();
-        Assert.Null(Find("Lock3"));
-        Send("LevelSelection", "BtnController", "3");
+        Assert.Null(Find("Lock12"));
+        Send("LevelSelection", "BtnController", "12");
         Assert.Equal(1, Asked("GameVideo1(12)"));
         Assert.Null(Find("LevelSelection"));
     }

@@ -13,6 +13,7 @@ public abstract class World
         Host.Reset();
         GuiController.pause = GuiController.gameOver = GuiController.missionComplete = GuiController.findkutta = false;
         PlayerSelection_Script.Z = PlayerSelection_Script.BIKEIndex = 0;
+        LevelSelection_Script.loadedLevelName = null;
         Environment.SetEnvironmentVariable("GAME_CHANNEL", null);
         Scenes.Register();
     }

@@ -29,11 +29,8 @@ namespace UnityEngine
             while (t.parent != null) t = t.parent;
             t.gameObject.keep = true;
         }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            GameObject copy = Host.Clone((GameObject)original, position, rotation);
-            return copy;
-        }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
+            Host.Clone((GameObject)original, position, rotation);
     }
 
     public sealed class GameObject : Object

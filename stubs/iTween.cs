@@ -34,14 +34,14 @@ public class iTween : MonoBehaviour
             old.done = true;
             Destroy(old);
         }
-        Vector3 from = rotate ? target.transform.eulerAngles : target.transform.position, to = from;
+        Vector3 from = rotate ? target.transform.eulerAngles : target.transform.position;
         float Axis(string key, float start)
         {
             if (!args.Contains(key)) return start;
             float end = Convert.ToSingle(args[key]);
             return rotate ? start + ((end - start) % 360 + 540) % 360 - 180 : end;
         }
-        to = new Vector3(Axis("x", from.x), Axis("y", from.y), Axis("z", from.z));
+        Vector3 to = new Vector3(Axis("x", from.x), Axis("y", from.y), Axis("z", from.z));
         var tween = target.AddComponent<iTween>();
         tween.rotate = rotate;
         tween.from = from;

@@ -1,6 +1,7 @@
 // The start: a console host that does the engine's part. It registers the scenes, loads Menu,
 // steps frames, and reads one command a line from standard input:
-//   send <object> <method> [arg]   a UI button or event: SendMessage on the active object so named
+//   send <object> <method> [arg]   a UI button or event: SendMessage on the active object so named,
+//                                  or on the hidden panel under Canvas so named, as a button's click would
 //   key <KeyCode>                   the key is released in the next frame
 //   move <object> <x> <y> <z>       stands in for the character controller
 //   wait <seconds>                  runs the game that long
@@ -25,7 +26,7 @@ public static class Program
             string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (word.Length == 0) continue;
             Console.WriteLine("> " + line);
-            GameObject target = word.Length > 1 ? GameObject.Find(word[1]) : null;
+            GameObject target = word.Length > 1 ? GameObject.Find(word[1]) ?? GameObject.Find("Canvas")?.transform.Find(word[1])?.gameObject : null;
             switch (word[0])
             {
                 case "send" when target != null && word.Length > 2:
@@ -48,7 +49,7 @@ public static class Program
                     Show();
                     break;
                 default:
-                    Console.WriteLine("? " + (target == null && word.Length > 1 ? "no active object " + word[1] : "usage: send|key|move|wait|show"));
+                    Console.WriteLine("? " + (target == null && word.Length > 1 ? "no object " + word[1] + " active or under Canvas" : "usage: send|key|move|wait|show"));
                     break;
             }
         }

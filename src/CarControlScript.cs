@@ -29,13 +29,13 @@ public class CarControlScript : MonoBehaviour {
             // Move object across XY plane
             transform.Translate(counter,-touchDeltaPosition.y * speed,0);
             // counter is the sideways step used on the next drag. It grows while a finger moves
-            // and shrinks otherwise, with no bound, so it can go negative.
+            // and shrinks back to 0 otherwise.
             counter+=speed*Time.deltaTime;
         }
         else
         {
             
-            counter-=speed*Time.deltaTime;
+            counter=Mathf.Max(0,counter-speed*Time.deltaTime);
         }                    
         Debug.Log("Speed Value X :"+-touchDeltaPosition.x + " Speed Value Y :"+-touchDeltaPosition.y*speed);
     }

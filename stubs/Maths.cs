@@ -243,6 +243,7 @@ namespace UnityEngine
         public static float Abs(float f) => MathF.Abs(f);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0, 1);
+        public static float Max(float a, float b) => MathF.Max(a, b);
         public static bool Approximately(float a, float b) =>
             MathF.Abs(b - a) < MathF.Max(1e-6f * MathF.Max(MathF.Abs(a), MathF.Abs(b)), float.Epsilon * 8);
     }

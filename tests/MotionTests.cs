@@ -76,6 +76,7 @@ public class MotionTests : World
         Host.Touches(new Touch { deltaPosition = new Vector2(0, 0.1f), phase = TouchPhase.Moved });
         Host.Step();
         Assert.Equal(-2, car.transform.position.y, 3);
+        Assert.Equal(0, car.transform.position.x, 3);
     }
 
     [Fact]

@@ -86,9 +86,6 @@ public class GuiController : MonoBehaviour
 
     void Start()
     {
-        // Indexes message by the saved level, so message needs an entry for every level that can
-        // be selected.
-        TipsText.text = message[PlayerPrefs.GetInt("SelectLevel")];
         JumpVideoADPanel=GameObject.Find("Canvas").transform.Find("JumpPanel").gameObject;
         if (PlayerPrefs.GetInt("SelectLevel") != 3)
         {
@@ -103,12 +100,13 @@ public class GuiController : MonoBehaviour
                 powerBar[i].SetActive(true);
             }
         }
-        // Clamps the saved level to 8, but only after message has already been indexed with the
-        // old value.
+        // Clamps the saved level to 8 before message is indexed with it, so message needs an
+        // entry for levels 0 to 8.
         if (PlayerPrefs.GetInt("SelectLevel") > 8)
         {
             PlayerPrefs.SetInt("SelectLevel", 8);
         }
+        TipsText.text = message[PlayerPrefs.GetInt("SelectLevel")];
         // Levels 0 and 1 use the first joystick and shrink the player to half size.
         if (PlayerPrefs.GetInt("SelectLevel") <= 1)
         {

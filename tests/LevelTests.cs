@@ -152,6 +152,12 @@ public class LevelTests : World
         Host.Step();
         Assert.NotNull(Find("Level5"));
         Assert.Equal(1, PlayerPrefs.GetInt("Level5"));
+
+        PlayerPrefs.SetInt("SelectLevel", 8);
+        Send("Canvas", "JumpCallBack");
+        Host.Step();
+        Send("Canvas", "OnTipsClick");
+        Assert.Equal("Level 9: find the bomb.", Text("TipsText"));
     }
 
     [Fact]

@@ -62,8 +62,8 @@ public class wolfsFight : MonoBehaviour
         }
         yield return new WaitForSeconds(2);
         isAlphaAttack = false;
-        // Keeps the death pose if the game ended during the attack.
-        if (!GuiController.gameOver)
+        // Keeps the end pose if the level ended during the attack.
+        if (!GuiController.gameOver && !GuiController.missionComplete)
         {
             transform.GetComponent<Animation>().Play("Idled");
         }
@@ -87,8 +87,8 @@ public class wolfsFight : MonoBehaviour
                     isAttack = true;
 					onceAttack =false;
                     CancelInvoke("fightRepeat");
-                    // Disabling this component triggers OnDisable, which plays the wolf's own
-                    // death animation.
+                    // Disabling this component triggers OnDisable, which leaves this winning wolf
+                    // standing.
                     transform.GetComponent<wolfsFight>().enabled = false;
                     transform.GetComponent<BoxCollider>().enabled = false;
                     Debug.Log("game over");
@@ -211,9 +211,13 @@ public class wolfsFight : MonoBehaviour
 
     void OnDisable()
     {
-        // Runs whenever the component is disabled, including at both end states.
-        transform.GetComponent<Animation>().Stop();
-        transform.GetComponent<Animation>().Play("Death01");
+        // Runs whenever the component is disabled, including at both end states; the wolf falls
+        // only when its own power ran out.
+        if (powerEnemy < 10)
+        {
+            transform.GetComponent<Animation>().Stop();
+            transform.GetComponent<Animation>().Play("Death01");
+        }
         Debug.Log("ondisable");
     }
 }

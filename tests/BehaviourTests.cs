@@ -65,6 +65,8 @@ public class BehaviourTests : World
         Assert.False(fight.enabled);
         Assert.True(Playing(fight.gameObject, "Death01"));
         Assert.False(GuiController.gameOver);
+        Host.Run(2.1f);
+        Assert.True(Playing(fight.gameObject, "Death01"));
     }
 
     [Fact]
@@ -83,6 +85,7 @@ public class BehaviourTests : World
         Assert.True(Until(() => GuiController.gameOver, 60));
         Assert.Equal(("You die..!", 45f), (GuiController.strGameOverReason, Find("PlayerPower").GetComponent<RectTransform>().sizeDelta.x));
         Assert.True(Playing(player, "Death01"));
+        Assert.False(Playing(fight.gameObject, "Death01"));
         Assert.False(GuiController.missionComplete);
     }
 

@@ -10,7 +10,7 @@ public class DogBarkingSound : MonoBehaviour {
     }
     void Barking()
     {
-        // Integer Range(0,2) yields only 0 or 1, so barking needs at least two clips.
-        GetComponent<AudioSource>().PlayOneShot(barking[Random.Range(0,2)]); 
+        // Integer Range excludes the max, so any of the barking clips can play.
+        GetComponent<AudioSource>().PlayOneShot(barking[Random.Range(0,barking.Length)]); 
     }
 }

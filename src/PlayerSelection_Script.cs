@@ -106,7 +106,7 @@ public class PlayerSelection_Script : MonoBehaviour {
 				if(BIKEIndex == 2)
 				{
 					BIKEMeshObjs[0].SetActive(false);
-					BIKEMeshObjs[1].SetActive(true);
+					BIKEMeshObjs[1].SetActive(false);
 					BIKEMeshObjs[2].SetActive(true);
 				}
 				

@@ -60,7 +60,7 @@ public class followtheAlpha : MonoBehaviour {
 			if (!isLook) {
 				if(player.transform.GetComponent<Animation>().IsPlaying("Attack Jump")){
 					transform.GetComponent<Animation> ().Play ("Attack");
-				}
+				} else
 				transform.GetComponent<Animation> ().Play ("Run");
 				Vector3 a = point.transform.position - transform.position;
 				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (a), 3*Time.deltaTime);

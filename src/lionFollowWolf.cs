@@ -37,7 +37,7 @@ public class lionFollowWolf : MonoBehaviour {
 			}
 		}
         // Beyond 10 units it runs at 10 per second to catch up, faster than the follow walk.
-        if (distance >= 10 && lionfollow.isFollow)
+        if (distance >= 10 && lionfollow.isFollow && isMoveToElephant)
         {
             transform.GetComponent<Animation>().Play("Run");
             Vector3 a = Player.transform.position - transform.position;
@@ -48,8 +48,8 @@ public class lionFollowWolf : MonoBehaviour {
 		// the elephant.
 		if (dist < 15) {
 			isMoveToElephant = false;
-				cam.SetActive(true);
 				if (isLionReached) {
+					cam.SetActive(true);
 					transform.GetComponent<Animation> ().Play ("walk");
 				}
 				Vector3 a = elephant1.transform.position - transform.position;

@@ -10,9 +10,9 @@ cube.SetActive(false);
 }
 void OnCollisionEnter(Collision collision) 
 {
-// Each collision starts its own 2-second timer. An earlier timer can hide the cube before a later
-// hit's 2 seconds are up.
+// Each collision restarts the 2-second timer, so the cube shows for 2 seconds after the last hit.
 cube.SetActive(true);
+StopAllCoroutines();
 StartCoroutine(wait());
 }
 IEnumerator wait()

@@ -193,6 +193,8 @@ namespace UnityEngine
             return new Coroutine();
         }
 
+        internal static void StopRoutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+
         static bool Advance(Routine r)
         {
             try { if (!r.body.MoveNext()) return false; }

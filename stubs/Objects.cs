@@ -145,6 +145,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartRoutine(this, routine);
         public Coroutine StartCoroutine(string methodName, object value = null) =>
             Host.StartRoutine(this, Host.Call(this, methodName, value) as IEnumerator);
+        public void StopAllCoroutines() => Host.StopRoutines(this);
 
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>

@@ -193,7 +193,7 @@ namespace UnityEngine
             return new Coroutine();
         }
 
-        internal static void StopRoutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+        internal static void StopRoutines(Component owner) => routines.RemoveAll(r => r.owner == owner);
 
         static bool Advance(Routine r)
         {
@@ -234,7 +234,7 @@ namespace UnityEngine
         static void Forget(Component c)
         {
             c.destroyed = true;
-            routines.RemoveAll(r => r.owner == c);
+            StopRoutines(c);
             timers.RemoveAll(t => t.owner == c);
         }
 

@@ -30,17 +30,17 @@ public class AndroidTool : MonoBehaviour
     private AndroidJavaClass jc;
     private AndroidJavaObject jo;
     private static string objName = "AndroidObj";
-    private static string gameVideo1 = "GameVideo1";
-    private static string gameVideo2 = "ChaPing";
-    private static string gameVideo3 = "BtnChaPing";
-    private static string gameVideo4 = "KeFu";
-    private static string gameVideo5 = "MoreGame";
-    private static string gameVideo6 = "U3DToAndroidExit";
-    private static string gameVideo7 = "YinSiXieYi";
-    private static string gameVideo8 = "DeleteAllAD";
+    private static string videoAdMethod = "GameVideo1";
+    private static string interstitialMethod = "ChaPing";
+    private static string buttonInterstitialMethod = "BtnChaPing";
+    private static string customerServiceMethod = "KeFu";
+    private static string moreGameMethod = "MoreGame";
+    private static string exitMethod = "U3DToAndroidExit";
+    private static string privacyMethod = "YinSiXieYi";
+    private static string deleteAllAdMethod = "DeleteAllAD";
     private static AndroidTool _single;
 
-    private static string Version = "Version";
+    private static string versionMethod = "Version";
 
     private string evaluating = "EVALUATING";
   
@@ -82,53 +82,52 @@ public class AndroidTool : MonoBehaviour
         Ad1Func(type);
     }
 
-    void Ad1Func(AndroidToolEnum i = AndroidToolEnum.None)
+    void Ad1Func(AndroidToolEnum type = AndroidToolEnum.None)
     {
-        int ii = (int)i;
-        Debug.Log(string.Format("视频广告{0}", i));
-        jo.Call(gameVideo1, ii.ToString());
+        Debug.Log(string.Format("视频广告{0}", type));
+        jo.Call(videoAdMethod, ((int)type).ToString());
     }
 
     public void Ad2Func()
     {
-        Debug.Log(string.Format("插屏广告"));
-        jo.Call(gameVideo2);
+        Debug.Log("插屏广告");
+        jo.Call(interstitialMethod);
     }
 
     public void Ad3Func()
     {
-        Debug.Log(string.Format("按钮插屏广告"));
-        jo.Call(gameVideo3);
+        Debug.Log("按钮插屏广告");
+        jo.Call(buttonInterstitialMethod);
     }
 
     public void KeFu()
     {
         Debug.Log("联系客服");
-        jo.Call(gameVideo4);
+        jo.Call(customerServiceMethod);
     }
 
     public void MoreGame()
     {
         Debug.Log("更多精彩");
-        jo.Call(gameVideo5);
+        jo.Call(moreGameMethod);
     }
 
     public void ExitCallBack()
     {
-        Debug.Log(string.Format("退出广告"));
-        jo.Call(gameVideo6);
+        Debug.Log("退出广告");
+        jo.Call(exitMethod);
     }
 
     public void TimerAD()
     {
-        Debug.Log(string.Format("计时广告"));
-        jo.Call(gameVideo7);
+        Debug.Log("计时广告");
+        jo.Call(privacyMethod);
     }
 
     public void DeleteAllAD()
     {
-        Debug.Log(string.Format("删除广告"));
-        jo.Call(gameVideo8);
+        Debug.Log("删除广告");
+        jo.Call(deleteAllAdMethod);
     }
 
     /// <summary>
@@ -154,12 +153,12 @@ public class AndroidTool : MonoBehaviour
     /// </summary>
     public void IniVersion()
     {
-        Debug.Log(string.Format("选择版本"));
-        jo.Call(Version);
+        Debug.Log("选择版本");
+        jo.Call(versionMethod);
     }
-    public void SetVersion(string _A)
+    public void SetVersion(string version)
     {
-        PlayerPrefs.SetString("VersionNum", _A);
+        PlayerPrefs.SetString("VersionNum", version);
     }
     /// <summary>
     /// 获取版本

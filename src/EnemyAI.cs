@@ -8,9 +8,9 @@ public class EnemyAI : MonoBehaviour {
     private NavMeshAgent agent;
     public Transform[] target;
     public Animator anim;
-    private int indexes;
+    private int targetIndex;
     private GameObject hitTarget;
-    private float rotation = 3;
+    private float rotationSpeed = 3;
 
     private bool isStop = false;
 
@@ -36,14 +36,14 @@ public class EnemyAI : MonoBehaviour {
     /// Restarts the route at the first target each time the object is enabled.
     /// </summary>
     private void OnEnable () {
-        indexes = 0;
+        targetIndex = 0;
         agent = GetComponent<NavMeshAgent>();
 	}
 
     /// <summary>
     /// Plays roar or idle for 3 seconds, then moves on to the next target.
     /// </summary>
-    IEnumerator WAit()
+    IEnumerator Wait()
     {
         isStop = true;
 
@@ -58,7 +58,7 @@ public class EnemyAI : MonoBehaviour {
 
         yield return new WaitForSeconds(3);
 
-        indexes++;
+        targetIndex++;
 
         if (gameObject.transform.name == "Rabbit")
         {
@@ -85,25 +85,25 @@ public class EnemyAI : MonoBehaviour {
     void EnemiesBehaviour()
     { 
         // target must hold at least one Transform.
-        float distance = (target[indexes].position - transform.position).magnitude;
+        float distance = (target[targetIndex].position - transform.position).magnitude;
 
         // This only turns toward the target; nothing here changes position.
-        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target[indexes].transform.position - transform.position), rotation * Time.deltaTime);
+        transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target[targetIndex].position - transform.position), rotationSpeed * Time.deltaTime);
 
         if (distance < 1)
         {  
             // With 4 targets it pauses at 0, 1 and 2, then from 3 jumps to 0 without pausing.
-            if (indexes < target.Length - 1)
+            if (targetIndex < target.Length - 1)
             {  
                 // isStop keeps a second pause from starting each frame within range.
                 if (!isStop)
                 {
-                    StartCoroutine("WAit");
+                    StartCoroutine("Wait");
                 }
             }
             else
             {
-                indexes = 0;
+                targetIndex = 0;
             }
         }
     }

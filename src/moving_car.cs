@@ -8,7 +8,7 @@ public class moving_car : MonoBehaviour {
 	public float angle;
 	public bool isCar1_Passed;
 	public bool isCar2_Passed;
-	GameObject game; 
+	GameObject passingCar; 
 	bool playOnce1=false;
 	bool playOnce2 = false;
 	/// <summary>
@@ -33,7 +33,7 @@ public class moving_car : MonoBehaviour {
 						Debug.Log(collision.gameObject.GetComponent<SniffingCar>().counter);
 							isCar1_Passed = true;
 							berrierMoveUP(b_axis,angle);
-							StartCoroutine(ienumerator(GameObject.Find("car1")));
+							StartCoroutine(driveAway(GameObject.Find("car1")));
 							// Resetting the counter and disabling SniffingCar stop it from
 							// triggering again right away.
 							collision.gameObject.GetComponent<SniffingCar>().counter=0;
@@ -51,7 +51,7 @@ public class moving_car : MonoBehaviour {
 			{
 					isCar2_Passed = true;
 					berrierMoveUP(b_axis,angle);
-						StartCoroutine(ienumerator(GameObject.Find("car2")));
+						StartCoroutine(driveAway(GameObject.Find("car2")));
 						collision.gameObject.GetComponent<SniffingCar>().isAudioPlaying=false;
 				        collision.gameObject.GetComponent<SniffingCar>().counter=0;
 						collision.gameObject.GetComponent<SniffingCar>().enabled = false;
@@ -69,8 +69,8 @@ public class moving_car : MonoBehaviour {
 				{
 					playOnce1=true;
 					berrierMoveDown(b_axis);
-					StartCoroutine(ienumerator1(GameObject.Find("car2")));
-					StartCoroutine(ienumerator1(GameObject.Find("car3")));
+					StartCoroutine(moveForward(GameObject.Find("car2")));
+					StartCoroutine(moveForward(GameObject.Find("car3")));
 				}
 			} 
 			 if(this.gameObject.name=="car2")
@@ -79,8 +79,8 @@ public class moving_car : MonoBehaviour {
 				{
 					playOnce2=true;
 					berrierMoveDown(b_axis);
-					StartCoroutine(ienumerator1(GameObject.Find("car3")));
-					StartCoroutine(ienumerator(GameObject.Find("car2")));
+					StartCoroutine(moveForward(GameObject.Find("car3")));
+					StartCoroutine(driveAway(GameObject.Find("car2")));
 				}
 				// Removing b_cube ends sniffing after car2.
 				GameObject.Destroy(GameObject.Find("b_cube"));
@@ -174,43 +174,43 @@ public class moving_car : MonoBehaviour {
 	/// After a 2 second wait the car drives 150 units at speed 10, about 15 seconds, then
 	/// destroyCar hides it.
 	/// </summary>
-	IEnumerator ienumerator(GameObject g1)
+	IEnumerator driveAway(GameObject car)
 	{
 		Debug.Log ("ienumerator");
 		yield return new WaitForSeconds (2);
 		// The car is stored so destroyCar, called by iTween on this object, knows what to hide; a
 		// later call replaces it.
-		setObject (g1);
+		setObject (car);
 		switch (axis) {
 			case "x":
-				iTween.MoveTo (g1, iTween.Hash ("x", g1.transform.position.x + 150, "speed", 10f,"oncomplete","destroyCar","oncompletetarget",this.gameObject,"easetype",iTween.EaseType.linear));
+				iTween.MoveTo (car, iTween.Hash ("x", car.transform.position.x + 150, "speed", 10f,"oncomplete","destroyCar","oncompletetarget",this.gameObject,"easetype",iTween.EaseType.linear));
 				Debug.Log ("ienumerator x");
 				break;
 			case "y":
-				iTween.MoveTo (g1, iTween.Hash ("y", g1.transform.position.y + 150, "speed", 10f,"oncomplete","destroyCar","oncompletetarget",this.gameObject,"easetype",iTween.EaseType.linear));
+				iTween.MoveTo (car, iTween.Hash ("y", car.transform.position.y + 150, "speed", 10f,"oncomplete","destroyCar","oncompletetarget",this.gameObject,"easetype",iTween.EaseType.linear));
 				Debug.Log ("ienumerator y");
 				break;
 			case "z":
-				iTween.MoveTo (g1, iTween.Hash ("z", g1.transform.position.z + 150, "speed", 10f,"oncomplete","destroyCar","oncompletetarget",this.gameObject,"easetype",iTween.EaseType.linear));
+				iTween.MoveTo (car, iTween.Hash ("z", car.transform.position.z + 150, "speed", 10f,"oncomplete","destroyCar","oncompletetarget",this.gameObject,"easetype",iTween.EaseType.linear));
 				Debug.Log ("ienumerator z");
 				break;
 			default:
 				break;
 		}
 	}
-	IEnumerator ienumerator1(GameObject g1)
+	IEnumerator moveForward(GameObject car)
 	{
 		switch (axis) {
 			case "x":
-				iTween.MoveTo (g1, iTween.Hash ("x", g1.transform.position.x + 15,"easetype",iTween.EaseType.linear)); 
+				iTween.MoveTo (car, iTween.Hash ("x", car.transform.position.x + 15,"easetype",iTween.EaseType.linear)); 
 				Debug.Log ("ienumerator x");
 				break;
 			case "y":
-				iTween.MoveTo (g1, iTween.Hash ("y", g1.transform.position.y + 15,"easetype",iTween.EaseType.linear));
+				iTween.MoveTo (car, iTween.Hash ("y", car.transform.position.y + 15,"easetype",iTween.EaseType.linear));
 				Debug.Log ("ienumerator y");
 				break;
 			case "z":
-				iTween.MoveTo (g1, iTween.Hash ("z", g1.transform.position.z + 15,"easetype",iTween.EaseType.linear));
+				iTween.MoveTo (car, iTween.Hash ("z", car.transform.position.z + 15,"easetype",iTween.EaseType.linear));
 				Debug.Log ("ienumerator z");
 				break;
 			default:
@@ -220,13 +220,13 @@ public class moving_car : MonoBehaviour {
 		yield return new WaitForSeconds (4);
 
 	}
-	 void setObject(GameObject g)
+	 void setObject(GameObject car)
 	{
-			game = g;
+			passingCar = car;
 	}
 	GameObject getObject()
 	{
-		return game;
+		return passingCar;
 	}
 	void destroyCar()
 	{

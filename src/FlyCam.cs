@@ -14,10 +14,10 @@ public class FlyCam : MonoBehaviour {
 		if(WaypointCam.waypoints.Length > 0) {
 
 			// The goal in camera-local space; its magnitude is the distance to the waypoint.
-			Vector3 goal = transform.InverseTransformPoint(new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z));
+			Vector3 goal = transform.InverseTransformPoint(WaypointCam.waypoints[currentWaypoint].position);
 
-			Vector3 direction = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z);
-			Quaternion rotation = Quaternion.LookRotation(direction - transform.position);
+			Vector3 waypoint = WaypointCam.waypoints[currentWaypoint].position;
+			Quaternion rotation = Quaternion.LookRotation(waypoint - transform.position);
 			transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * rotateSpeed);
 
 			Vector3 moveForward = transform.TransformDirection(Vector3.forward);

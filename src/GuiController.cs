@@ -72,13 +72,13 @@ public class GuiController : MonoBehaviour
 
     public void OnTipsClick()
     {
-        TipsObj.gameObject.SetActive(true);
+        TipsObj.SetActive(true);
         AndroidTool.single.Ad2Func();
         Time.timeScale = 0;
     }
     public void closeText()
     {
-        TipsObj.gameObject.SetActive(false);
+        TipsObj.SetActive(false);
         Time.timeScale = 1;
 
     }
@@ -305,7 +305,7 @@ public class GuiController : MonoBehaviour
         // Time bonus is whole seconds times 10, e.g. 12.7 s shows 120.
         timeBonusText.text = (time * 10) + "";
         missionBonusText.text = "" + MissionComplete.missionCompleteBonus;
-        totalScoreText.text = ((PlayerPrefs.GetInt("TotalCoins")).ToString());
+        totalScoreText.text = PlayerPrefs.GetInt("TotalCoins").ToString();
         gameOverReasonText.text = strGameOverReason;
 
 
@@ -347,7 +347,7 @@ public class GuiController : MonoBehaviour
         {
             if (btnName == "Start")
             {
-                TipsBtn.gameObject.SetActive(true);
+                TipsBtn.SetActive(true);
                 Time.timeScale = 1;
                 ActiveObjects.activewait = true;
                 findkutta = true;

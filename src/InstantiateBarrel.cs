@@ -41,7 +41,7 @@ public class InstantiateBarrel : MonoBehaviour
     IEnumerator waittoLoad()
     {
         // The clone uses identity rotation, not the original rotation.
-        GameObject clone = Instantiate(obj, new Vector3(pos.x, pos.y, pos.z), Quaternion.identity) as GameObject;
+        GameObject clone = Instantiate(obj, pos, Quaternion.identity) as GameObject;
         clone.SetActive(false);
 
         yield return new WaitForSeconds(7f);

@@ -139,7 +139,6 @@ public class LevelSelection_Script : MonoBehaviour {
 	
 	public void PlayVideoLevelSuccess()
 	{
-		int b=temp-1;
 		PlayerPrefs.SetInt("Level"+temp.ToString(),1);
 		// The overlay pass is repeated so buttons unlocked by this video hide their lock.
 		for(int i=1;i<=LockedButton.Length;i++)

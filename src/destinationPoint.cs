@@ -27,7 +27,6 @@ public class destinationPoint : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		Vector3 pos = transform.position;
-		float y = transform.localScale.y/8; 
 		// Snaps the object onto the terrain height every frame before moving it.
 		transform.position = new Vector3(pos.x,Terrain.activeTerrain.SampleHeight(pos),pos.z);
 		if (GameObject.FindGameObjectWithTag ("Player")) {
@@ -49,7 +48,7 @@ public class destinationPoint : MonoBehaviour {
 				Vector3 a = destination.transform.position - transform.position;
 				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (a), 3*Time.deltaTime);
 				transform.position = transform.position + transform.forward * speed * Time.deltaTime;
-				transform.gameObject.transform.GetComponent<Animation> ().Play ("run");
+				transform.GetComponent<Animation> ().Play ("run");
 			} else {
 				// Getting within 2 units of the destination sets game over.
 				GuiController.gameOver = true;

@@ -136,7 +136,7 @@ public class wolfsFight : MonoBehaviour
     void OnTriggerEnter(Collider colider)
     {
 
-        if (colider.transform.transform.tag == "Player")
+        if (colider.transform.tag == "Player")
         {
             Debug.Log("fightstart");
             // The first attack comes 1 s after contact, then every 2 s. Re-entering adds another
@@ -148,7 +148,7 @@ public class wolfsFight : MonoBehaviour
     void OnTriggerStay(Collider colider)
     {
         // onceAttack limits damage to one exchange per second while the trigger stays overlapped.
-        if (colider.transform.transform.tag == "Player" && !onceAttack)
+        if (colider.transform.tag == "Player" && !onceAttack)
         {
             Debug.Log(" collider player");
             if (player.transform.GetComponent<Animation>().IsPlaying("Attack Jump"))
@@ -196,7 +196,7 @@ public class wolfsFight : MonoBehaviour
 
     void OnTriggerExit(Collider colider)
     {
-        if (colider.transform.transform.tag == "Player")
+        if (colider.transform.tag == "Player")
         {
             transform.GetComponent<Animation>().Play("Run");
         }

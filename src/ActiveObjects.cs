@@ -62,11 +62,11 @@ public class ActiveObjects : MonoBehaviour {
 		if(activewait)
 		{
 
-			// once ensures wait1 starts a single time while activewait stays true.
+			// once ensures startAfterDelay starts a single time while activewait stays true.
 			if(!once)
 			{
 				once = true;
-				StartCoroutine("wait1");
+				StartCoroutine("startAfterDelay");
 			}
 
 		}
@@ -125,7 +125,7 @@ public class ActiveObjects : MonoBehaviour {
 	/// <summary>
 	/// After delayTime seconds, hands over from the intro camera to the player and gameplay.
 	/// </summary>
-	IEnumerator  wait1()
+	IEnumerator  startAfterDelay()
 	{
 		yield return new WaitForSeconds (delayTime);
 		initialCamera.SetActive (false);

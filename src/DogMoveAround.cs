@@ -2,12 +2,12 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Patrols between target1 and target2. number 1 heads for target1 and number 2 for target2.
+/// Patrols between target1 and target2; currentTarget, 1 or 2, says which one it heads for.
 /// </summary>
 public class DogMoveAround : MonoBehaviour
 {
 
-    float number;
+    float currentTarget;
     public Transform target1;
     public Transform target2;
     float rotationSpeed = 10.0f;
@@ -18,14 +18,14 @@ public class DogMoveAround : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        number = 1;
+        currentTarget = 1;
         playerTarget = GameObject.FindGameObjectWithTag("Player");
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (number == 1)
+        if (currentTarget == 1)
         {
             float Distance = (target1.position - transform.position).magnitude;
             if (Distance > 1)
@@ -41,12 +41,12 @@ public class DogMoveAround : MonoBehaviour
             // Within 1 unit the dog stops and swaps its target.
             if (Distance < 1)
             {
-                number = 2;
+                currentTarget = 2;
 
             }
         }
 
-        else if (number == 2)
+        else if (currentTarget == 2)
         {
             float Distance = (target2.position - transform.position).magnitude;
             if (Distance > 1)
@@ -57,7 +57,7 @@ public class DogMoveAround : MonoBehaviour
             }
             if (Distance < 1)
             {
-                number = 1;
+                currentTarget = 1;
 
             }
         }

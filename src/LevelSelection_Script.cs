@@ -16,7 +16,7 @@ public class LevelSelection_Script : MonoBehaviour {
 
 	public GameObject VDpanel;
 	public string aa;
-	private int temp;
+	private int chosenLevel;
 
 	void Start () {
 
@@ -108,12 +108,12 @@ public class LevelSelection_Script : MonoBehaviour {
 		case "10":
 		case "11":			
 		case "12":
-			// SelectLevel is zero-based: button "5" stores 4. temp is kept for the video callback,
-			// which reads it later.
-			temp=int.Parse(btnName)-1;
-			if(PlayerPrefs.GetInt("Level"+temp,1)==1) 
+			// SelectLevel is zero-based: button "5" stores 4. chosenLevel is kept for the video
+			// callback, which reads it later.
+			chosenLevel=int.Parse(btnName)-1;
+			if(PlayerPrefs.GetInt("Level"+chosenLevel,1)==1) 
 			{
-				PlayerPrefs.SetInt("SelectLevel",temp);
+				PlayerPrefs.SetInt("SelectLevel",chosenLevel);
 				loading.SetActive(true);
 				this.gameObject.SetActive(false);
 			}
@@ -139,7 +139,7 @@ public class LevelSelection_Script : MonoBehaviour {
 	
 	public void PlayVideoLevelSuccess()
 	{
-		PlayerPrefs.SetInt("Level"+temp.ToString(),1);
+		PlayerPrefs.SetInt("Level"+chosenLevel.ToString(),1);
 		// The overlay pass is repeated so buttons unlocked by this video hide their lock.
 		for(int i=1;i<=LockedButton.Length;i++)
 		{
@@ -148,8 +148,8 @@ public class LevelSelection_Script : MonoBehaviour {
 				LockedButton[i-1].SetActive(false);
 			}
 		}
-		Debug.Log ("PlayVideoLevelSuccess:"+ temp);
-		PlayerPrefs.SetInt("SelectLevel",temp);
+		Debug.Log ("PlayVideoLevelSuccess:"+ chosenLevel);
+		PlayerPrefs.SetInt("SelectLevel",chosenLevel);
 		loading.SetActive(true);
 		this.gameObject.SetActive(false);
 		

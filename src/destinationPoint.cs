@@ -45,8 +45,8 @@ public class destinationPoint : MonoBehaviour {
 			gameObject.GetComponent<NavMeshAgent> ().enabled = false;
 			distance = (destination.transform.position - transform.position).magnitude;
 			if (distance >=2) {
-				Vector3 a = destination.transform.position - transform.position;
-				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (a), 3*Time.deltaTime);
+				Vector3 direction = destination.transform.position - transform.position;
+				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (direction), 3*Time.deltaTime);
 				transform.position = transform.position + transform.forward * speed * Time.deltaTime;
 				transform.GetComponent<Animation> ().Play ("run");
 			} else {

@@ -17,8 +17,8 @@ public class elephantFinght : MonoBehaviour {
 		if (distance>5) {
 			if (!isTrigger) {
 				transform.GetComponent<Animation> ().Play ("walk");
-				Vector3 a = otherElephant.transform.position - transform.position;
-				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (a), 3 * Time.deltaTime);
+				Vector3 direction = otherElephant.transform.position - transform.position;
+				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (direction), 3 * Time.deltaTime);
 				transform.position = transform.position + transform.forward * 1 * Time.deltaTime;
 			} 
 		}

@@ -18,8 +18,8 @@ public class followOmega : MonoBehaviour {
 		if (isChildRun) {
 			// omegaWalking is turned off so it does not move the object at the same time.
 			transform.GetComponent<omegaWalking> ().enabled = false;
-			Vector3 a = Omega.transform.position - transform.position;
-			transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (a), 3*Time.deltaTime);
+			Vector3 direction = Omega.transform.position - transform.position;
+			transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (direction), 3*Time.deltaTime);
 			transform.position = transform.position + transform.forward * 3 * Time.deltaTime;
 		}
 	}

@@ -42,8 +42,8 @@ public class followtheAlpha : MonoBehaviour {
 			// stops this walk for good.
 			if(!isLookat){
 				transform.GetComponent<Animation>().Play ("Walk");
-				Vector3 a = point.transform.position - transform.position;
-				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (a), 3*Time.deltaTime);
+				Vector3 direction = point.transform.position - transform.position;
+				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (direction), 3*Time.deltaTime);
 				transform.position = transform.position + transform.forward * 1 * Time.deltaTime;
 				transform.GetComponent<omegaWalking>().enabled = false;
 			}
@@ -62,8 +62,8 @@ public class followtheAlpha : MonoBehaviour {
 					transform.GetComponent<Animation> ().Play ("Attack");
 				} else
 				transform.GetComponent<Animation> ().Play ("Run");
-				Vector3 a = point.transform.position - transform.position;
-				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (a), 3*Time.deltaTime);
+				Vector3 direction = point.transform.position - transform.position;
+				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (direction), 3*Time.deltaTime);
 				transform.position = transform.position + transform.forward * 3 * Time.deltaTime;
 			}
 
@@ -76,11 +76,11 @@ public class followtheAlpha : MonoBehaviour {
 		}
 		// Shows a warning when the player is more than 20 units away and ends the game beyond 30.
 		if (isAlphaReached) {
-			float dis2 = (player.transform.position - transform.position).magnitude;
-			if (dis2 > 20) {
+			float playerDistance = (player.transform.position - transform.position).magnitude;
+			if (playerDistance > 20) {
 				msg.text = "慢一点你的孩子跟不上你";
 				msg.gameObject.SetActive (true);
-				if (dis2 > 30) {
+				if (playerDistance > 30) {
 					GuiController.gameOver = true;
 				}
 			} else {

@@ -26,8 +26,8 @@ public class lionFollowWolf : MonoBehaviour {
 		// Near the player, and before the elephants take over, the lion faces the player and walks
 		// until within 3 units.
 		if (distance < 10 && isMoveToElephant) {
-			 Vector3 a = Player.transform.position - transform.position;
-				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (a), 3*Time.deltaTime);
+			 Vector3 direction = Player.transform.position - transform.position;
+				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (direction), 3*Time.deltaTime);
 			if (lionfollow.isFollow && distance >3 ) {
 				transform.GetComponent<Animation> ().Play ("walk");
 				transform.GetComponent<AudioSource> ().Stop ();
@@ -40,8 +40,8 @@ public class lionFollowWolf : MonoBehaviour {
         if (distance >= 10 && lionfollow.isFollow && isMoveToElephant)
         {
             transform.GetComponent<Animation>().Play("Run");
-            Vector3 a = Player.transform.position - transform.position;
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(a), 3 * Time.deltaTime);
+            Vector3 direction = Player.transform.position - transform.position;
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), 3 * Time.deltaTime);
             transform.position = transform.position + transform.forward * 10 * Time.deltaTime;
         }
 		// Within 15 units of elephant1, following the player stops for good and the lion heads to
@@ -52,8 +52,8 @@ public class lionFollowWolf : MonoBehaviour {
 					cam.SetActive(true);
 					transform.GetComponent<Animation> ().Play ("walk");
 				}
-				Vector3 a = elephant1.transform.position - transform.position;
-				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (a), 3*Time.deltaTime);
+				Vector3 direction = elephant1.transform.position - transform.position;
+				transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.LookRotation (direction), 3*Time.deltaTime);
 				if (dist < 10) {
 					// isLionReached makes the roar, the audio and mission complete fire only once.
 					if (isLionReached) {

@@ -6,7 +6,7 @@ public class omegaWalking : MonoBehaviour {
 	public GameObject target2;
 	public GameObject target3;
 	public GameObject target4;
-	int number;
+	int currentTarget;
 	float distance;
 	public float speed;
 	
@@ -16,7 +16,7 @@ public class omegaWalking : MonoBehaviour {
 	void Start () {
 		if (speed == 0)
 		{speed=3f;}
-		number=1;
+		currentTarget=1;
 		distance=0;
 	}
 	
@@ -24,7 +24,7 @@ public class omegaWalking : MonoBehaviour {
 	void Update () {
 		// Cycles target1 to target4 and back to target1. The checks are separate ifs, not
 		// else-ifs, so a switch made in one block is acted on by the next block in the same frame.
-		if(number==1)
+		if(currentTarget==1)
 		{
 			distance=(target1.transform.position-transform.position).magnitude;
 			// The 1-unit arrival radius has to exceed the distance covered in one frame
@@ -37,9 +37,9 @@ public class omegaWalking : MonoBehaviour {
 				transform.rotation = Quaternion.Slerp(transform.rotation, rotation, 3f*Time.deltaTime);
 				transform.position+= transform.forward * speed * Time.deltaTime;
 			}
-			else{number=2;}
+			else{currentTarget=2;}
 		}
-		if(number==2)
+		if(currentTarget==2)
 		{
 			distance=(target2.transform.position-transform.position).magnitude;
 			if(distance>=1f)
@@ -48,9 +48,9 @@ public class omegaWalking : MonoBehaviour {
 				transform.rotation = Quaternion.Slerp(transform.rotation, rotation, 3f * Time.deltaTime);
 				transform.position+= transform.forward * speed * Time.deltaTime;
 			}
-			else{number=3;}
+			else{currentTarget=3;}
 		}
-		if(number==3)
+		if(currentTarget==3)
 		{
 			distance=(target3.transform.position-transform.position).magnitude;
 			if(distance>=1f)
@@ -59,9 +59,9 @@ public class omegaWalking : MonoBehaviour {
 				transform.rotation = Quaternion.Slerp(transform.rotation, rotation, 3f*Time.deltaTime);
 				transform.position+= transform.forward * speed * Time.deltaTime;
 			}
-			else{number=4;}
+			else{currentTarget=4;}
 		}
-		if(number==4)
+		if(currentTarget==4)
 		{
 			distance=(target4.transform.position-transform.position).magnitude;
 			if(distance>=1f)
@@ -70,7 +70,7 @@ public class omegaWalking : MonoBehaviour {
 				transform.rotation = Quaternion.Slerp(transform.rotation, rotation, 3f*Time.deltaTime);
 				transform.position+= transform.forward * speed * Time.deltaTime;
 			}
-			else{number=1;}
+			else{currentTarget=1;}
 		}
 	}
 }

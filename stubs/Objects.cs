@@ -49,7 +49,6 @@ namespace UnityEngine
             foreach (Type t in components) AddComponent(t);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
